@@ -1,0 +1,353 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace SlotCore
+{
+	/// <summary>
+	/// Connects the Slot, its view, the bet model and the balance, and owns the risk gamble.
+	/// </summary>
+	public class SlotController
+	{
+		private enum TypeGame
+		{
+			STANDART,
+			AUTOSPIN
+		}
+
+		private SState currentState;
+
+		private SlotModel _modelGame;
+
+		private SlotView _slotView;
+
+		private RiskController _riskCntroller;
+
+		private Slot _mainSlot;
+
+		private IBalance _currentBalance;
+
+		private int _currentWin;
+
+		private int currentIndex;
+
+		private SlotController.TypeGame typeSpin;
+
+		public void Initizalization(Slot slot, SlotModel modelGame, SlotView slotView, IBalance Balance, ScreenMode screenMode)
+		{
+			this._mainSlot = slot;
+			this._modelGame = modelGame;
+			this._slotView = slotView;
+			this._currentBalance = Balance;
+			// Top and bottom view prefabs are chosen by screen mode and loaded from Resources.
+			GameObject original = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>("Prefabs/BotViewiPhone") : Resources.Load<GameObject>("Prefabs/BotViewiPad");
+			GameObject original2 = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>("Prefabs/TopViewiPhone") : Resources.Load<GameObject>("Prefabs/TopViewiPad");
+			slotView.Initizalization(UnityEngine.Object.Instantiate<GameObject>(original).transform, UnityEngine.Object.Instantiate<GameObject>(original2).transform);
+			this.currentState = new SState();
+			this._riskCntroller = new RiskController(UnityEngine.Object.FindObjectOfType<RiskView>());
+			// The line count starts from the slot's own credits, and the bet starts at the first
+			// BetsList entry.
+			this.currentState.currentLineCount = this._mainSlot.refs.credits.linesPlayed;
+			this._mainSlot.refs.credits.betPerLine = modelGame.BetsList[0];
+			this.currentState.currentBet = this._mainSlot.refs.credits.betPerLine;
+			this.currentIndex = 0;
+			this._mainSlot.refs.credits.depositCredits(Balance.GetBalance());
+		}
+
+		public void SetWinBox(WinBoxItem param)
+		{
+			this._slotView.SetWinBox(param);
+		}
+
+		public void StartGame()
+		{
+			this._slotView.TopView.textBank.text = this._currentBalance.GetBalance().ToString();
+			this._slotView.SetLine(this.currentState.currentLineCount);
+			this._slotView.BotView.textMaxBet.text = this.currentState.currentBet.ToString();
+			this._slotView.TopView.buttonLobby.OnClick = (Action)Delegate.Combine(this._slotView.TopView.buttonLobby.OnClick, new Action(this.CloseGame));
+			this._slotView.BotView.buttonSpin.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonSpin.OnClick, new Action(this.Spin));
+			this._slotView.BotView.buttonBet.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonBet.OnClick, new Action(this.IncBetPerLine));
+			this._slotView.BotView.buttonMaxber.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonMaxber.OnClick, new Action(this.setMaxBet));
+			this._slotView.BotView.buttonAutoSpin.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonAutoSpin.OnClick, new Action(this.AutoSpin));
+			this._slotView.BotView.buttonRisk.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonRisk.OnClick, new Action(this.PlayRisk));
+			this._slotView.TopView.buttonSetting.OnClick = (Action)Delegate.Combine(this._slotView.TopView.buttonSetting.OnClick, new Action(this.ClickSound));
+			// Every subscription here must be undone in CloseGame. Otherwise the static Slot
+			// events would still call this controller after the scene changes.
+			this._slotView.callBackBuy += new Action<string>(this.BuyListener);
+			Slot.OnLineWinDisplayed += new Action<SlotWinData, bool>(this.OnShowWins);
+			Slot.OnAllWinsComputed += new Action<SlotWinSpin, int>(this.OnAllWinsComputed);
+			this.InitizalizationLineButton();
+			this.setViewLines();
+			this.setViewBet();
+			// Puts the sound button in its off state when the user starts muted.
+			if (!GameCore.Instance.User.SoundState)
+			{
+				this._slotView.TopView.buttonSetting.ChangeState();
+			}
+		}
+
+		private void InitizalizationLineButton()
+		{
+			foreach (KeyValuePair<int, SlotButton> current in this._slotView.BotView.buttonsLines)
+			{
+				// The key is copied into a local so each closure captures its own line number.
+				int k = current.Key;
+				current.Value.OnClick = delegate
+				{
+					this.IncLinesPlayed(k);
+					this._slotView.SetLine(k);
+				};
+			}
+		}
+
+		private void ClearLineButton()
+		{
+			foreach (KeyValuePair<int, SlotButton> current in this._slotView.BotView.buttonsLines)
+			{
+				current.Value.OnClick = null;
+			}
+		}
+
+		public void CloseGame()
+		{
+			this._slotView.TopView.buttonLobby.OnClick = (Action)Delegate.Remove(this._slotView.TopView.buttonLobby.OnClick, new Action(this.CloseGame));
+			this._slotView.BotView.buttonSpin.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonSpin.OnClick, new Action(this.Spin));
+			this._slotView.BotView.buttonBet.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonBet.OnClick, new Action(this.IncBetPerLine));
+			this._slotView.BotView.buttonMaxber.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonMaxber.OnClick, new Action(this.setMaxBet));
+			this._slotView.BotView.buttonAutoSpin.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonAutoSpin.OnClick, new Action(this.AutoSpin));
+			this._slotView.BotView.buttonRisk.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonRisk.OnClick, new Action(this.PlayRisk));
+			this._slotView.TopView.buttonSetting.OnClick = (Action)Delegate.Remove(this._slotView.TopView.buttonSetting.OnClick, new Action(this.ClickSound));
+			this._slotView.callBackBuy -= new Action<string>(this.BuyListener);
+			Slot.OnLineWinDisplayed -= new Action<SlotWinData, bool>(this.OnShowWins);
+			Slot.OnAllWinsComputed -= new Action<SlotWinSpin, int>(this.OnAllWinsComputed);
+			this.ClearLineButton();
+			this._riskCntroller.DestroyConntroller();
+			SceneManager.LoadScene(Globals.CurrentLobby.ToString());
+		}
+
+		private void ActivateAutoSpin()
+		{
+			this.typeSpin = SlotController.TypeGame.AUTOSPIN;
+			// The coroutine runs on the Slot component, so it stops if that object is destroyed.
+			this._mainSlot.StartCoroutine(this.AutoSpinStarted());
+			this._slotView.BotView.buttonAutoSpin.Activate();
+			this._slotView.SetActiveAutoSpin(true);
+		}
+
+		private void DisableAutoSpin()
+		{
+			this.typeSpin = SlotController.TypeGame.STANDART;
+			this._slotView.BotView.buttonAutoSpin.Disable();
+			this._slotView.SetActiveAutoSpin(false);
+		}
+
+		private IEnumerator AutoSpinStarted()
+		{
+			// Spins every 3 s while auto mode is on, and stops once the funds no longer cover the
+			// stake.
+			while (this.typeSpin == SlotController.TypeGame.AUTOSPIN)
+			{
+				if (!this.AvalaibleSpin())
+				{
+					break;
+				}
+				this.Spin();
+				yield return new WaitForSeconds(3f);
+			}
+			// Disables only if still in auto mode, so a manual stop is not repeated.
+			if (this.typeSpin == SlotController.TypeGame.AUTOSPIN)
+			{
+				this.DisableAutoSpin();
+			}
+			yield break;
+		}
+
+		private IEnumerator AutoRiskStarted()
+		{
+			// Blinks the risk button while a win is pending; it stops once CloseRisk sets the win
+			// to zero.
+			while (this._currentWin > 0)
+			{
+				yield return new WaitForSeconds(0.3f);
+				this._slotView.BotView.buttonRisk.Activate();
+				yield return new WaitForSeconds(0.3f);
+				this._slotView.BotView.buttonRisk.Disable();
+			}
+			yield return null;
+			yield break;
+		}
+
+		private bool AvalaibleSpin()
+		{
+			// The pending win counts as funds because Spin banks it before charging. For example,
+			// balance 5 plus win 20 against 3 × 9 = 27 is refused.
+			return this._currentBalance.GetBalance() + this._currentWin >= this.currentState.currentBet * this.currentState.currentLineCount;
+		}
+
+		/// <summary>
+		/// Banks the amount and clears the pending win. Used both when a spin starts and when the
+		/// gamble closes.
+		/// </summary>
+		public void CloseRisk(int countMoney)
+		{
+			this._currentBalance.AddBalance(countMoney);
+			this._slotView.TopView.textBank.text = this._currentBalance.GetBalance().ToString();
+			this._currentWin = 0;
+		}
+
+		private void OnAllWinsComputed(SlotWinSpin data, int count)
+		{
+			// A spin with no win leaves the pending win unchanged.
+			if (data.totalWon == 0)
+			{
+				return;
+			}
+			this._currentWin = data.totalWon;
+			this._slotView.StartCoroutine(this.AutoRiskStarted());
+			if (GlobalSound.Instance != null)
+			{
+				GlobalSound.Instance.PlaySound(SoundEnums.WIN);
+			}
+			this._slotView.ShowWin(this._currentWin);
+		}
+
+		private void OnShowWins(SlotWinData obj, bool first)
+		{
+			this._mainSlot.refs.lines.displayLine(obj.lineNumber);
+			// Each displayed line is hidden again after 1 s.
+			UTimer.SetTimeout(delegate
+			{
+				this._mainSlot.refs.lines.hideLines();
+			}, 1f);
+		}
+
+		public void BuyListener(string productIld)
+		{
+			// Every purchase credits a fixed 2000 whatever the product id.
+			this._currentBalance.AddBalance(2000);
+			this._slotView.TopView.textBank.text = this._currentBalance.GetBalance().ToString();
+		}
+
+		private void Spin()
+		{
+			if (this.AvalaibleSpin())
+			{
+				if (this._mainSlot.spin(false))
+				{
+					// The previous win is banked before the stake is charged.
+					this.CloseRisk(this._currentWin);
+					// The stake is bet per line times lines, for example 10 × 9 = 90.
+					this._currentBalance.AddBalance(-this.currentState.currentBet * this.currentState.currentLineCount);
+					this._slotView.TopView.textBank.text = this._currentBalance.GetBalance().ToString();
+					if (GlobalSound.Instance != null)
+					{
+						GlobalSound.Instance.PlaySound(SoundEnums.BARABAN);
+					}
+				}
+				else
+				{
+					GlobalSound.Instance.StopSound();
+				}
+			}
+		}
+
+		private void ClickSound()
+		{
+			GameCore.Instance.User.SoundState = !GameCore.Instance.User.SoundState;
+		}
+
+		private void AutoSpin()
+		{
+			if (this.typeSpin == SlotController.TypeGame.STANDART)
+			{
+				this.ActivateAutoSpin();
+			}
+			else
+			{
+				this.DisableAutoSpin();
+			}
+		}
+
+		public void PlayRisk()
+		{
+			if (this._currentWin == 0)
+			{
+				return;
+			}
+			// The pending win becomes the gamble stake, and the gamble result returns through
+			// CloseRisk.
+			this._mainSlot.ResetWin();
+			this._riskCntroller.Show(this._currentWin, new System.Action<int>(this.CloseRisk));
+		}
+
+		private void IncLinesPlayed(int line)
+		{
+			// Bet and line changes are accepted only while the slot is idle or showing wins.
+			if (SlotState.idle != this._mainSlot.state && this._mainSlot.state != SlotState.playingwins)
+			{
+				return;
+			}
+			this.currentState.currentLineCount = line;
+			// The credits counter only increments, so this loop steps it until it matches. line
+			// must be a value the counter can reach.
+			while (this._mainSlot.refs.credits.linesPlayed != line)
+			{
+				this._mainSlot.refs.credits.incLinesPlayed();
+			}
+			this._mainSlot.refs.lines.displayLines(line);
+			this.setViewLines();
+		}
+
+		private void IncBetPerLine()
+		{
+			if (SlotState.idle != this._mainSlot.state && this._mainSlot.state != SlotState.playingwins)
+			{
+				return;
+			}
+			// The bet cycles through BetsList and wraps from the last entry back to the first, for
+			// example 200 to 1.
+			if (this.currentIndex + 1 < this._modelGame.BetsList.Length)
+			{
+				this.currentIndex++;
+			}
+			else
+			{
+				this.currentIndex = 0;
+			}
+			this.currentState.currentBet = this._modelGame.BetsList[this.currentIndex];
+			this._mainSlot.refs.credits.betPerLine = this._modelGame.BetsList[this.currentIndex];
+			this.setViewBet();
+		}
+
+		private void setMaxBet()
+		{
+			if (SlotState.idle != this._mainSlot.state && this._mainSlot.state != SlotState.playingwins)
+			{
+				return;
+			}
+			// Max bet uses the last BetsList entry on MaxLine lines, for example 200 × 9 = 1800
+			// total.
+			this.currentState.currentBet = this._modelGame.BetsList[this._modelGame.BetsList.Length - 1];
+			this.currentState.currentLineCount = this._modelGame.MaxLine;
+			this._mainSlot.refs.credits.betPerLine = this._modelGame.BetsList[this._modelGame.BetsList.Length - 1];
+			this._mainSlot.refs.credits.linesPlayed = this._modelGame.MaxLine;
+			this._slotView.SetLine(this._modelGame.MaxLine);
+			this.setViewLines();
+			this.setViewBet();
+		}
+
+		private void setViewLines()
+		{
+			// textMaxBet shows the total stake, bet times lines.
+			this._slotView.BotView.textMaxBet.text = (this.currentState.currentBet * this.currentState.currentLineCount).ToString();
+		}
+
+		private void setViewBet()
+		{
+			this._slotView.BotView.textMaxBet.text = (this.currentState.currentBet * this.currentState.currentLineCount).ToString();
+			this._slotView.BotView.textBet.text = this.currentState.currentBet.ToString();
+		}
+	}
+}
