@@ -1,0 +1,9 @@
+/// <summary>
+/// None is the default and plays nothing.
+/// </summary>
+public enum SoundEnums
+{
+	None,
+	WIN,
+	BARABAN
+}

@@ -1,0 +1,5 @@
+public enum StateGame
+{
+	Lobby,
+	Game
+}
