@@ -224,10 +224,7 @@ public class EventsManager {
             // Segment 2 becomes a {0} placeholder, and the result is kept only when no URL is
             // stored yet.
             subStrings[2] = "{0}";
-            foreach (string s in subStrings)
-            {
-                newTestString += s;
-            }
+            newTestString = string.Join("/", subStrings);
 
             GameCore.Instance.User.RegisterURL = newTestString;
         }
