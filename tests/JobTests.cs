@@ -357,12 +357,13 @@ public class JobTests
 		int ticks = 0;
 		string param = null;
 		bool paused = false, global = false;
-		UTimer.SetInterval(() => ticks++, 1f);
+		UTimer.SetInterval(() => ticks++, 0.05f);
 		UTimer.SetTimeout<string>(text => param = text, 0.5f, "param");
 		UTimer.SetTimeout(() => paused = true, 0.5f).OnPause = true;
-		UTimer.SetTimeout(() => global = true, 5f).IsGlobal = true;
-		Play.Do("wait 3.5");
-		Assert.Equal(3, ticks);
+		UTimer.SetTimeout(() => global = true, 2f).IsGlobal = true;
+		Play.Do("wait 0.6");
+		Assert.Equal(10, ticks);
+		Play.Do("wait 3");
 		Assert.Equal("param", param);
 		Assert.False(paused);
 		Assert.False(global);

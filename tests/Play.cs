@@ -110,14 +110,14 @@ public static class Play
 	}
 
 	/// <summary>
-	/// Seeds Random so that the next gamble draw is a right or a wrong guess.
+	/// Seeds Random so that the next gamble draw is the last right guess, 29, or the first wrong one, 30.
 	/// </summary>
 	public static void NextGamble(bool right)
 	{
 		for (int seed = 0; ; seed++)
 		{
 			UnityEngine.Random.InitState(seed);
-			if ((UnityEngine.Random.Range(0, 100) < 30) == right)
+			if (UnityEngine.Random.Range(0, 100) == (right ? 29 : 30))
 			{
 				UnityEngine.Random.InitState(seed);
 				return;
