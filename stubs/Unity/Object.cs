@@ -124,11 +124,6 @@ namespace UnityEngine
 			get { return this._transform; }
 		}
 
-		public bool activeSelf
-		{
-			get { return this.active; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get { return this.active && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy); }

@@ -136,7 +136,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition;
+		public static Vector3 mousePosition { get; internal set; }
 
 		internal static bool down;
 
