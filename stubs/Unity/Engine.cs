@@ -262,15 +262,10 @@ namespace UnityEngine
 			hover = null;
 		}
 
-		internal static GameObject Build(Func<GameObject> make)
-		{
-			return Build<GameObject>(make);
-		}
-
 		/// <summary>
 		/// Objects made while building get Awake and OnEnable once all are made and their fields set.
 		/// </summary>
-		private static T Build<T>(Func<T> make)
+		internal static T Build<T>(Func<T> make)
 		{
 			building++;
 			T made;
