@@ -166,6 +166,8 @@ public class EventsManager {
 
     private static void Respawn()
     {
+        // Cleared here too, as no BonusView may be loaded to hear RESPAWN_BONUS.
+        BonusTimer = null;
         GameEvents.Dispatch(GameEvents.RESPAWN_BONUS, null);
     }
 

@@ -109,6 +109,9 @@ public class GamesView : MonoBehaviour
 	
 	private void CompliteMove()
 	{
+		// Runs once per move: a second tween, or one ending after OnDisable, finds moving cleared.
+		if(!moving)
+			return;
         SwipeManager.OnSwipeDetected += this.Swipe;
         moving = false;
 	}

@@ -150,8 +150,9 @@ public class UTimer
 			else
 			{
 				// An interval re-arms to the full basic time, and any overshoot past zero is
-				// dropped.
+				// dropped. A global one counts again from now.
 				this.leftTime = this.basicTime;
+				this.startedTime = UTimer.GetUnixTime();
 			}
 		}
 		// The display fields change only when the whole-second part changes. For example, 3725

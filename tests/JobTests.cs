@@ -106,6 +106,8 @@ public class JobTests
 		Assert.Null(GameObject.Find("bonusTimer"));
 		Play.Do("tap btnBonus");
 		Assert.Equal(12000, Play.User.Coins);
+		Play.Do("tap game1", "wait 3600", "tap btnLobby", "tap btnBonus");
+		Assert.Equal(13000, Play.User.Coins);
 	}
 
 	[Fact]
@@ -133,6 +135,10 @@ public class JobTests
 		Assert.Equal(0f, strip.position.x, 3);
 		Play.Do("swipe left");
 		Assert.Equal(-10f, strip.position.x, 3);
+		Engine.Tap(GameObject.Find("btnLeft"));
+		Engine.Tap(GameObject.Find("btnRight"));
+		Play.Do("wait 1", "tap game1");
+		Assert.Null(typeof(SwipeManager).GetField("OnSwipeDetected", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 	}
 
 	[Fact]
@@ -282,6 +288,13 @@ public class JobTests
 		Play.Do("tap btnRiskClose");
 		Assert.Null(GameObject.Find("riskWindow"));
 		Assert.Equal(coins + win * 2, Play.User.Coins);
+		win = Play.SpinToWin();
+		coins = Play.User.Coins;
+		Play.Do("tap btnRisk", "tap btnAutoSpin", "tap btnAutoSpin");
+		Play.NextGamble(true);
+		Play.Do("tap btnRed", "tap btnRiskClose", "wait 1");
+		Assert.Null(GameObject.Find("riskWindow"));
+		Assert.Equal(coins - 9 + win * 2, Play.User.Coins);
 	}
 
 	[Fact]
@@ -354,15 +367,19 @@ public class JobTests
 	public void Timers_IntervalsRearmPausedOnesWaitGlobalOnesFollowTheClock()
 	{
 		Play.Boot();
-		int ticks = 0;
+		int ticks = 0, clockTicks = 0;
 		string param = null;
 		bool paused = false, global = false;
 		UTimer.SetInterval(() => ticks++, 0.05f);
 		UTimer.SetTimeout<string>(text => param = text, 0.5f, "param");
 		UTimer.SetTimeout(() => paused = true, 0.5f).OnPause = true;
 		UTimer.SetTimeout(() => global = true, 2f).IsGlobal = true;
+		UTimer clock = UTimer.SetInterval(() => clockTicks++, 2f);
+		clock.IsGlobal = true;
+		Play.Field(clock, "startedTime", UTimer.GetUnixTime() - 3);
 		Play.Do("wait 0.6");
 		Assert.Equal(10, ticks);
+		Assert.Equal(1, clockTicks);
 		Play.Do("wait 3");
 		Assert.Equal("param", param);
 		Assert.False(paused);

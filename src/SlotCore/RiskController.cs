@@ -103,7 +103,11 @@ namespace SlotCore
 				UTimer.SetTimeout(delegate
 				{
 					this.click = true;
-					this._riskView.Show(this.currentMoney, this.lastCards);
+					// A window closed meanwhile has already paid out, so it is not shown again.
+					if (this._riskView.gameObject.activeInHierarchy)
+					{
+						this._riskView.Show(this.currentMoney, this.lastCards);
+					}
 				}, 1f);
 			}
 			else

@@ -166,8 +166,8 @@ namespace SlotCore
 
 		private IEnumerator AutoRiskStarted()
 		{
-			// Blinks the risk button while a win is pending; it stops once CloseRisk sets the win
-			// to zero.
+			// Blinks the risk button while a win is pending; it stops once CloseRisk or PlayRisk
+			// sets the win to zero.
 			while (this._currentWin > 0)
 			{
 				yield return new WaitForSeconds(0.3f);
@@ -280,6 +280,8 @@ namespace SlotCore
 			// CloseRisk.
 			this._mainSlot.ResetWin();
 			this._riskCntroller.Show(this._currentWin, new System.Action<int>(this.CloseRisk));
+			// The stake now belongs to the gamble, so a spin meanwhile does not bank it as well.
+			this._currentWin = 0;
 		}
 
 		private void IncLinesPlayed(int line)
@@ -332,6 +334,7 @@ namespace SlotCore
 			this.currentState.currentBet = this._modelGame.BetsList[this._modelGame.BetsList.Length - 1];
 			this.currentState.currentLineCount = this._modelGame.MaxLine;
 			this._mainSlot.refs.credits.betPerLine = this._modelGame.BetsList[this._modelGame.BetsList.Length - 1];
+			this.currentIndex = this._modelGame.BetsList.Length - 1;
 			this._mainSlot.refs.credits.linesPlayed = this._modelGame.MaxLine;
 			this._slotView.SetLine(this._modelGame.MaxLine);
 			this.setViewLines();
