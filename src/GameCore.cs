@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -87,7 +86,7 @@ public class GameCore : MonoBehaviour
 			// at once.
 			if (!InternetChecker.Init)
 			{
-				InternetChecker.Initialization += new Action(this.Initialization);
+				InternetChecker.Initialization += this.Initialization;
 			}
 			else
 			{

@@ -1,5 +1,4 @@
 using SlotCore;
-using System;
 using UnityEngine;
 
 public class NoInternet : MonoBehaviour
@@ -10,12 +9,12 @@ public class NoInternet : MonoBehaviour
 	{
 		// Closing the notice destroys it. OnDestroy unsubscribes, which works because delegates
 		// compare by target and method.
-		this.button.OnClick = (Action)Delegate.Combine(this.button.OnClick, new Action(this.Click));
+		this.button.OnClick += this.Click;
 	}
 
 	private void OnDestroy()
 	{
-		this.button.OnClick = (Action)Delegate.Remove(this.button.OnClick, new Action(this.Click));
+		this.button.OnClick -= this.Click;
 	}
 
 	private void Click()

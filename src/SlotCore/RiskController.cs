@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,18 +24,18 @@ namespace SlotCore
 		{
 			this._riskView = riskView;
 			this._riskView.Close();
-			this._riskView.buttonRedCard.OnClick = (System.Action)Delegate.Combine(this._riskView.buttonRedCard.OnClick, new System.Action(this.ClickRed));
-			this._riskView.buttonBlackCard.OnClick = (System.Action)Delegate.Combine(this._riskView.buttonBlackCard.OnClick, new System.Action(this.ClickBlack));
-			this._riskView.buttonClose.OnClick = (System.Action)Delegate.Combine(this._riskView.buttonClose.OnClick, new System.Action(this.Close));
+			this._riskView.buttonRedCard.OnClick += this.ClickRed;
+			this._riskView.buttonBlackCard.OnClick += this.ClickBlack;
+			this._riskView.buttonClose.OnClick += this.Close;
 		}
 
 		public void DestroyConntroller()
 		{
 			// Removing freshly created delegates works because delegates compare by target and
 			// method.
-			this._riskView.buttonRedCard.OnClick = (System.Action)Delegate.Remove(this._riskView.buttonRedCard.OnClick, new System.Action(this.ClickRed));
-			this._riskView.buttonBlackCard.OnClick = (System.Action)Delegate.Remove(this._riskView.buttonBlackCard.OnClick, new System.Action(this.ClickBlack));
-			this._riskView.buttonClose.OnClick = (System.Action)Delegate.Remove(this._riskView.buttonClose.OnClick, new System.Action(this.Close));
+			this._riskView.buttonRedCard.OnClick -= this.ClickRed;
+			this._riskView.buttonBlackCard.OnClick -= this.ClickBlack;
+			this._riskView.buttonClose.OnClick -= this.Close;
 		}
 
 		public void Show(int countMonet, System.Action<int> closeView)

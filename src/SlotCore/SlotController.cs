@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -66,18 +65,18 @@ namespace SlotCore
 			this._slotView.TopView.textBank.text = this._currentBalance.GetBalance().ToString();
 			this._slotView.SetLine(this.currentState.currentLineCount);
 			this._slotView.BotView.textMaxBet.text = this.currentState.currentBet.ToString();
-			this._slotView.TopView.buttonLobby.OnClick = (Action)Delegate.Combine(this._slotView.TopView.buttonLobby.OnClick, new Action(this.CloseGame));
-			this._slotView.BotView.buttonSpin.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonSpin.OnClick, new Action(this.Spin));
-			this._slotView.BotView.buttonBet.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonBet.OnClick, new Action(this.IncBetPerLine));
-			this._slotView.BotView.buttonMaxber.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonMaxber.OnClick, new Action(this.setMaxBet));
-			this._slotView.BotView.buttonAutoSpin.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonAutoSpin.OnClick, new Action(this.AutoSpin));
-			this._slotView.BotView.buttonRisk.OnClick = (Action)Delegate.Combine(this._slotView.BotView.buttonRisk.OnClick, new Action(this.PlayRisk));
-			this._slotView.TopView.buttonSetting.OnClick = (Action)Delegate.Combine(this._slotView.TopView.buttonSetting.OnClick, new Action(this.ClickSound));
+			this._slotView.TopView.buttonLobby.OnClick += this.CloseGame;
+			this._slotView.BotView.buttonSpin.OnClick += this.Spin;
+			this._slotView.BotView.buttonBet.OnClick += this.IncBetPerLine;
+			this._slotView.BotView.buttonMaxber.OnClick += this.setMaxBet;
+			this._slotView.BotView.buttonAutoSpin.OnClick += this.AutoSpin;
+			this._slotView.BotView.buttonRisk.OnClick += this.PlayRisk;
+			this._slotView.TopView.buttonSetting.OnClick += this.ClickSound;
 			// Every subscription here must be undone in CloseGame. Otherwise the static Slot
 			// events would still call this controller after the scene changes.
-			this._slotView.callBackBuy += new Action<string>(this.BuyListener);
-			Slot.OnLineWinDisplayed += new Action<SlotWinData, bool>(this.OnShowWins);
-			Slot.OnAllWinsComputed += new Action<SlotWinSpin, int>(this.OnAllWinsComputed);
+			this._slotView.callBackBuy += this.BuyListener;
+			Slot.OnLineWinDisplayed += this.OnShowWins;
+			Slot.OnAllWinsComputed += this.OnAllWinsComputed;
 			this.InitizalizationLineButton();
 			this.setViewLines();
 			this.setViewBet();
@@ -112,16 +111,16 @@ namespace SlotCore
 
 		public void CloseGame()
 		{
-			this._slotView.TopView.buttonLobby.OnClick = (Action)Delegate.Remove(this._slotView.TopView.buttonLobby.OnClick, new Action(this.CloseGame));
-			this._slotView.BotView.buttonSpin.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonSpin.OnClick, new Action(this.Spin));
-			this._slotView.BotView.buttonBet.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonBet.OnClick, new Action(this.IncBetPerLine));
-			this._slotView.BotView.buttonMaxber.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonMaxber.OnClick, new Action(this.setMaxBet));
-			this._slotView.BotView.buttonAutoSpin.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonAutoSpin.OnClick, new Action(this.AutoSpin));
-			this._slotView.BotView.buttonRisk.OnClick = (Action)Delegate.Remove(this._slotView.BotView.buttonRisk.OnClick, new Action(this.PlayRisk));
-			this._slotView.TopView.buttonSetting.OnClick = (Action)Delegate.Remove(this._slotView.TopView.buttonSetting.OnClick, new Action(this.ClickSound));
-			this._slotView.callBackBuy -= new Action<string>(this.BuyListener);
-			Slot.OnLineWinDisplayed -= new Action<SlotWinData, bool>(this.OnShowWins);
-			Slot.OnAllWinsComputed -= new Action<SlotWinSpin, int>(this.OnAllWinsComputed);
+			this._slotView.TopView.buttonLobby.OnClick -= this.CloseGame;
+			this._slotView.BotView.buttonSpin.OnClick -= this.Spin;
+			this._slotView.BotView.buttonBet.OnClick -= this.IncBetPerLine;
+			this._slotView.BotView.buttonMaxber.OnClick -= this.setMaxBet;
+			this._slotView.BotView.buttonAutoSpin.OnClick -= this.AutoSpin;
+			this._slotView.BotView.buttonRisk.OnClick -= this.PlayRisk;
+			this._slotView.TopView.buttonSetting.OnClick -= this.ClickSound;
+			this._slotView.callBackBuy -= this.BuyListener;
+			Slot.OnLineWinDisplayed -= this.OnShowWins;
+			Slot.OnAllWinsComputed -= this.OnAllWinsComputed;
 			this.ClearLineButton();
 			this._riskCntroller.DestroyConntroller();
 			SceneManager.LoadScene(Globals.CurrentLobby.ToString());
@@ -279,7 +278,7 @@ namespace SlotCore
 			// The pending win becomes the gamble stake, and the gamble result returns through
 			// CloseRisk.
 			this._mainSlot.ResetWin();
-			this._riskCntroller.Show(this._currentWin, new System.Action<int>(this.CloseRisk));
+			this._riskCntroller.Show(this._currentWin, this.CloseRisk);
 			// The stake now belongs to the gamble, so a spin meanwhile does not bank it as well.
 			this._currentWin = 0;
 		}
