@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -8,7 +7,7 @@ public class GameEvents
 {
 	public delegate void EventData(object data);
 
-	private static GameEvents.EventData di;
+	private static GameEvents.EventData emptyHandler;
 
 	public static string ORIENTATION_CHANGE = "ORIENTATION_CHANGE";
 
@@ -43,21 +42,19 @@ public class GameEvents
 		if (GameEvents.eventsList.ContainsKey(eventName))
 		{
 			// Adding the same handler twice makes it run twice per dispatch.
-			GameEvents.eventsList[eventName] = (GameEvents.EventData)Delegate.Combine(GameEvents.eventsList[eventName], handler);
+			GameEvents.eventsList[eventName] += handler;
 		}
 		else
 		{
 			// New entries start with a shared empty delegate, so removing every real handler
 			// leaves a non-null delegate and Dispatch does not throw.
-			if (GameEvents.di == null)
+			if (GameEvents.emptyHandler == null)
 			{
-				GameEvents.di = delegate(object data)
+				GameEvents.emptyHandler = delegate(object data)
 				{
 				};
 			}
-			GameEvents.EventData eventData = GameEvents.di;
-			eventData = (GameEvents.EventData)Delegate.Combine(eventData, handler);
-			GameEvents.eventsList.Add(eventName, eventData);
+			GameEvents.eventsList.Add(eventName, GameEvents.emptyHandler + handler);
 		}
 	}
 
@@ -65,7 +62,7 @@ public class GameEvents
 	{
 		if (GameEvents.eventsList.ContainsKey(eventName))
 		{
-			GameEvents.eventsList[eventName] = (GameEvents.EventData)Delegate.Remove(GameEvents.eventsList[eventName], handler);
+			GameEvents.eventsList[eventName] -= handler;
 		}
 	}
 
