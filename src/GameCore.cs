@@ -142,7 +142,7 @@ public class GameCore : MonoBehaviour
 	{
 		// A square screen counts as portrait here.
 		this._screenState = ((Screen.width <= Screen.height) ? ScreenState.Portrait : ScreenState.Landscape);
-		this.currentSizeScreen = new Vector2((float)Screen.width, (float)Screen.height);
+		this.currentSizeScreen = new Vector2(Screen.width, Screen.height);
 		GameEvents.Dispatch(GameEvents.ORIENTATION_CHANGE, this._screenState);
 	}
 }

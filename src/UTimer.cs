@@ -32,7 +32,7 @@ public class UTimer
 
 	public bool complete;
 
-	private static System.Action<UTimer> dg;
+	private static System.Action<UTimer> updateAction;
 
 	public static System.Collections.Generic.List<UTimer> timers = new System.Collections.Generic.List<UTimer>();
 
@@ -129,7 +129,7 @@ public class UTimer
 		{
 			// Global timers count from wall-clock seconds since creation, so they keep running
 			// while the app is paused. For example, basicTime 60 started 10 s ago gives 50.
-			this.leftTime = (float)(this.startedTime - UTimer.GetUnixTime()) + this.basicTime;
+			this.leftTime = this.startedTime - UTimer.GetUnixTime() + this.basicTime;
 		}
 		else
 		{
@@ -139,9 +139,7 @@ public class UTimer
 		{
 			// Reflection lets any Action type be stored. callParams must match the delegate's
 			// parameter count and types, or Invoke throws.
-			System.Type type = this.action.GetType();
-			System.Reflection.MethodInfo method = type.GetMethod("Invoke");
-			method.Invoke(this.action, this.callParams);
+			this.action.GetType().GetMethod("Invoke").Invoke(this.action, this.callParams);
 			this.complete = true;
 			if (!this.isInterval)
 			{
@@ -170,14 +168,14 @@ public class UTimer
 		// This iterates over a copy because callbacks may add timers, and one-shot timers remove
 		// themselves during the loop.
 		System.Collections.Generic.List<UTimer> list = new System.Collections.Generic.List<UTimer>(UTimer.timers);
-		if (UTimer.dg == null)
+		if (UTimer.updateAction == null)
 		{
-			UTimer.dg = delegate(UTimer timer)
+			UTimer.updateAction = delegate(UTimer timer)
 			{
 				timer.UpdateTimer();
 			};
 		}
-		list.ForEach(UTimer.dg);
+		list.ForEach(UTimer.updateAction);
 	}
 
 	public static void RemoveTimer(UTimer timer)

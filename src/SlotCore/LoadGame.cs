@@ -1,4 +1,3 @@
-using SlotCore;
 using UnityEngine;
 
 namespace SlotCore
@@ -21,8 +20,8 @@ namespace SlotCore
 		{
 			// The long side divided by the short side ignores orientation. For example, 1920x1080
 			// gives 1.78 and the IPHONE layout; 1024x768 gives 1.33 and the IPAD layout.
-			float num = (Screen.width <= Screen.height) ? ((float)Screen.height / (float)Screen.width) : ((float)Screen.width / (float)Screen.height);
-			if (num > 1.4f)
+			float aspectRatio = (Screen.width <= Screen.height) ? ((float)Screen.height / Screen.width) : ((float)Screen.width / Screen.height);
+			if (aspectRatio > 1.4f)
 			{
 				this.mask.position = new Vector3(-0.05f, this.iPhoneMask, 0f);
 				this.mask.localScale = new Vector3(1.15f, 1.15f, 0f);

@@ -78,24 +78,23 @@ namespace SlotCore
 			// Further guesses are blocked until the 1 s timer fires, so one card cannot be played
 			// twice.
 			this.click = false;
-			int num = 0;
-			bool flag = false;
+			int shownCard = 0;
+			bool won = false;
 			// Range(0, 100) yields 0 to 99, so values 0 to 29 win: a 30% chance whichever colour
 			// is picked.
-			int num2 = UnityEngine.Random.Range(0, 100);
-			if (num2 < 30)
+			if (UnityEngine.Random.Range(0, 100) < 30)
 			{
 				this.currentStreak++;
-				num = card;
-				flag = true;
+				shownCard = card;
+				won = true;
 			}
 			else
 			{
 				// On a loss the shown card is the opposite of the chosen colour.
-				num = ((card != 2) ? 2 : 1);
+				shownCard = ((card != 2) ? 2 : 1);
 			}
-			this.lastCards.Add(num);
-			if (flag)
+			this.lastCards.Add(shownCard);
+			if (won)
 			{
 				// The stake doubles per correct guess, for example 50, then 100, then 200.
 				this.currentMoney *= 2;
@@ -118,7 +117,7 @@ namespace SlotCore
 					this.click = true;
 				}, 1f);
 			}
-			this._riskView.ShowCard(num);
+			this._riskView.ShowCard(shownCard);
 		}
 	}
 }
