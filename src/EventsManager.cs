@@ -66,7 +66,7 @@ public class EventsManager {
     static GameEvents.EventData _changeUrlRemove;
 
     static GameEvents.EventData _clickBonusRemove;
-    static System.Action ResponSAction;
+    static System.Action RespawnAction;
     static System.Action UpdateBonusAction;
 
     /// <summary>
@@ -75,53 +75,47 @@ public class EventsManager {
     /// </summary>
     public static void Initialization()
     {
-        string EVENT = GameEvents.LOAD_MAIN_CONFIG;
         if (_EnterGame == null)
         {
             _EnterGame = new GameEvents.EventData(EnterGame);
         }
-        GameEvents.addListener(EVENT, _EnterGame);
+        GameEvents.addListener(GameEvents.LOAD_MAIN_CONFIG, _EnterGame);
 
-        string CHANGE_URL = GameEvents.CHANGE_URL;
         if (_changeUrl == null)
         {
             _changeUrl = new GameEvents.EventData(ChangeURL);
         }
-        GameEvents.addListener(CHANGE_URL, _changeUrl);
+        GameEvents.addListener(GameEvents.CHANGE_URL, _changeUrl);
 
 
-        string CLICK_BONUS = GameEvents.CLICK_BONUS;
         if (_clickBonus == null)
         {
             _clickBonus = new GameEvents.EventData(ClickBonus);
         }
-        GameEvents.addListener(CLICK_BONUS, _clickBonus);
+        GameEvents.addListener(GameEvents.CLICK_BONUS, _clickBonus);
 
         UpdateBonus();
     }
 
     public static void DisableManager()
     {
-        string EVENT = GameEvents.LOAD_MAIN_CONFIG;
         if (_EnterGameRemove == null)
         {
             _EnterGameRemove = new GameEvents.EventData(EnterGame);
         }
-        GameEvents.removeListener(EVENT, _EnterGameRemove);
+        GameEvents.removeListener(GameEvents.LOAD_MAIN_CONFIG, _EnterGameRemove);
 
-        string CHANGE_URL = GameEvents.CHANGE_URL;
         if (_changeUrlRemove == null)
         {
             _changeUrlRemove = new GameEvents.EventData(ChangeURL);
         }
-        GameEvents.removeListener(CHANGE_URL, _changeUrlRemove);
+        GameEvents.removeListener(GameEvents.CHANGE_URL, _changeUrlRemove);
 
-        string CLICK_BONUS = GameEvents.CLICK_BONUS;
         if (_clickBonusRemove == null)
         {
             _clickBonusRemove = new GameEvents.EventData(ClickBonus);
         }
-        GameEvents.removeListener(CLICK_BONUS, _clickBonusRemove);
+        GameEvents.removeListener(GameEvents.CLICK_BONUS, _clickBonusRemove);
     }
 
     /// <summary>
@@ -132,13 +126,13 @@ public class EventsManager {
     {
         GameCore.Instance.User.Coins += 1000;
         GameCore.Instance.User.TimeClickBonus = Globals.GetUnixTime();
-        if (ResponSAction == null)
+        if (RespawnAction == null)
         {
-            ResponSAction = Respawn;
+            RespawnAction = Respawn;
         }
         // The bonus comes back after one hour; listeners of BONUS_SET_TIMER receive the timer to
         // show it.
-        BonusTimer = UTimer.SetTimeout(ResponSAction, 3600f);
+        BonusTimer = UTimer.SetTimeout(RespawnAction, 3600f);
         GameEvents.Dispatch(GameEvents.BONUS_SET_TIMER, BonusTimer);
     }
 
@@ -217,22 +211,19 @@ public class EventsManager {
     public static void ChangeURL(object data)
     {
         // data must be non-null, and an autologin URL needs at least three '/' segments.
-        string testString = data.ToString();
+        string url = data.ToString();
 
-        if (testString.Contains("autologin") && GameCore.Instance.User.RegisterURL == string.Empty)
+        if (url.Contains("autologin") && GameCore.Instance.User.RegisterURL == string.Empty)
         {
-            string newTestString = string.Empty;
-            string[] subStrings = testString.Split('/');
+            string[] subStrings = url.Split('/');
             // Segment 2 becomes a {0} placeholder, and the result is kept only when no URL is
             // stored yet.
             subStrings[2] = "{0}";
-            newTestString = string.Join("/", subStrings);
-
-            GameCore.Instance.User.RegisterURL = newTestString;
+            GameCore.Instance.User.RegisterURL = string.Join("/", subStrings);
         }
 
         // Clearing on logout lets the next autologin URL be captured again.
-        if (testString.Contains("logout") && GameCore.Instance.User.RegisterURL != string.Empty)
+        if (url.Contains("logout") && GameCore.Instance.User.RegisterURL != string.Empty)
         {
             GameCore.Instance.User.RegisterURL = string.Empty;
         }
