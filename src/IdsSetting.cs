@@ -30,7 +30,7 @@ public class IdsSetting : ScriptableObject
 		{
 			if (IdsSetting.instance == null)
 			{
-				IdsSetting.instance = (Resources.Load("IdsSetting") as IdsSetting);
+				IdsSetting.instance = (Resources.Load(IdsSetting.APSettingsAssetName) as IdsSetting);
 				if (IdsSetting.instance == null)
 				{
 					IdsSetting.instance = ScriptableObject.CreateInstance<IdsSetting>();

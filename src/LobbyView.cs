@@ -54,7 +54,7 @@ public class LobbyView : MonoBehaviour
 		}
 		else
 		{
-			var go = Instantiate(Resources.Load<GameObject>("Prefabs/NoInternet"), Camera.main.transform.position + new Vector3(0, 0, 1), Quaternion.identity) as GameObject;
+			var go = Instantiate(Resources.Load<GameObject>(Paths.NO_INTERNET_PREFAB), Camera.main.transform.position + new Vector3(0, 0, 1), Quaternion.identity);
 			go.transform.localScale = new Vector3(1.7f, 1.7f, 1);
 		}
 	}

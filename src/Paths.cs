@@ -2,7 +2,6 @@ using UnityEngine;
 
 /// <summary>
 /// Resources.Load paths, relative to a Resources folder and without file extension.
-/// NO_INTERNET_PREFAB matches the literal used by both ClickShop methods.
 /// </summary>
 public class Paths {
 	

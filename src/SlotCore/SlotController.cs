@@ -41,9 +41,9 @@ namespace SlotCore
 			this._slotView = slotView;
 			this._currentBalance = Balance;
 			// Top and bottom view prefabs are chosen by screen mode and loaded from Resources.
-			GameObject original = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>("Prefabs/BotViewiPhone") : Resources.Load<GameObject>("Prefabs/BotViewiPad");
-			GameObject original2 = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>("Prefabs/TopViewiPhone") : Resources.Load<GameObject>("Prefabs/TopViewiPad");
-			slotView.Initizalization(UnityEngine.Object.Instantiate<GameObject>(original).transform, UnityEngine.Object.Instantiate<GameObject>(original2).transform);
+			GameObject botViewPrefab = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>(Paths.BOT_VIEW_IPHONE) : Resources.Load<GameObject>(Paths.BOT_VIEW_IPAD);
+			GameObject topViewPrefab = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>(Paths.TOP_VIEW_IPHONE) : Resources.Load<GameObject>(Paths.TOP_VIEW_IPAD);
+			slotView.Initizalization(UnityEngine.Object.Instantiate<GameObject>(botViewPrefab).transform, UnityEngine.Object.Instantiate<GameObject>(topViewPrefab).transform);
 			this.currentState = new SState();
 			this._riskCntroller = new RiskController(UnityEngine.Object.FindObjectOfType<RiskView>());
 			// The line count starts from the slot's own credits, and the bet starts at the first
@@ -160,7 +160,6 @@ namespace SlotCore
 			{
 				this.DisableAutoSpin();
 			}
-			yield break;
 		}
 
 		private IEnumerator AutoRiskStarted()
@@ -175,7 +174,6 @@ namespace SlotCore
 				this._slotView.BotView.buttonRisk.Disable();
 			}
 			yield return null;
-			yield break;
 		}
 
 		private bool AvalaibleSpin()
@@ -222,7 +220,7 @@ namespace SlotCore
 			}, 1f);
 		}
 
-		public void BuyListener(string productIld)
+		public void BuyListener(string productId)
 		{
 			// Every purchase credits a fixed 2000 whatever the product id.
 			this._currentBalance.AddBalance(2000);
