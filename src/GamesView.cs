@@ -75,7 +75,7 @@ public class GamesView : MonoBehaviour
 	void OnDisable()
 	{
 		if(moving)
-			CompliteMove();
+			CompleteMove();
 	}
 
 	private void ClickLeft()
@@ -102,12 +102,12 @@ public class GamesView : MonoBehaviour
 	/// </summary>
 	private void MoveGames(float direction)
     {
-        mainTransform.DOMoveX(direction, durationAnimation).OnComplete(CompliteMove).SetEase(Ease.InBack).SetRelative(true);
+        mainTransform.DOMoveX(direction, durationAnimation).OnComplete(CompleteMove).SetEase(Ease.InBack).SetRelative(true);
         SwipeManager.OnSwipeDetected -= this.Swipe;
         moving = true;
     }
 	
-	private void CompliteMove()
+	private void CompleteMove()
 	{
 		// Runs once per move: a second tween, or one ending after OnDisable, finds moving cleared.
 		if(!moving)

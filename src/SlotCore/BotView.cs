@@ -45,7 +45,7 @@ namespace SlotCore
 			}
 		}
 
-		public SlotButton buttonMaxber
+		public SlotButton buttonMaxBet
 		{
 			get{ return btnMaxbet;}
 		}

@@ -70,7 +70,7 @@ namespace SlotCore
 				StepLine = 2
 			};
 			// A Slot and a SlotView must already be in the scene.
-			slotController.Initizalization(UnityEngine.Object.FindObjectOfType<Slot>(), modelGame, UnityEngine.Object.FindObjectOfType<SlotView>(), GameCore.Instance.User, this.mode);
+			slotController.Initialization(UnityEngine.Object.FindObjectOfType<Slot>(), modelGame, UnityEngine.Object.FindObjectOfType<SlotView>(), GameCore.Instance.User, this.mode);
 			// winBoxes needs at least two entries: index 0 for IPHONE, index 1 for IPAD.
 			slotController.SetWinBox((this.mode != ScreenMode.IPAD) ? this.winBoxes[0] : this.winBoxes[1]);
 			slotController.StartGame();

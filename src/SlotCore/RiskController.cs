@@ -29,7 +29,7 @@ namespace SlotCore
 			this._riskView.buttonClose.OnClick += this.Close;
 		}
 
-		public void DestroyConntroller()
+		public void DestroyController()
 		{
 			// Removing freshly created delegates works because delegates compare by target and
 			// method.

@@ -22,7 +22,7 @@ namespace SlotCore
 
 		private SlotView _slotView;
 
-		private RiskController _riskCntroller;
+		private RiskController _riskController;
 
 		private Slot _mainSlot;
 
@@ -34,7 +34,7 @@ namespace SlotCore
 
 		private SlotController.TypeGame typeSpin;
 
-		public void Initizalization(Slot slot, SlotModel modelGame, SlotView slotView, IBalance Balance, ScreenMode screenMode)
+		public void Initialization(Slot slot, SlotModel modelGame, SlotView slotView, IBalance Balance, ScreenMode screenMode)
 		{
 			this._mainSlot = slot;
 			this._modelGame = modelGame;
@@ -43,9 +43,9 @@ namespace SlotCore
 			// Top and bottom view prefabs are chosen by screen mode and loaded from Resources.
 			GameObject botViewPrefab = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>(Paths.BOT_VIEW_IPHONE) : Resources.Load<GameObject>(Paths.BOT_VIEW_IPAD);
 			GameObject topViewPrefab = (screenMode != ScreenMode.IPAD) ? Resources.Load<GameObject>(Paths.TOP_VIEW_IPHONE) : Resources.Load<GameObject>(Paths.TOP_VIEW_IPAD);
-			slotView.Initizalization(UnityEngine.Object.Instantiate<GameObject>(botViewPrefab).transform, UnityEngine.Object.Instantiate<GameObject>(topViewPrefab).transform);
+			slotView.Initialization(UnityEngine.Object.Instantiate<GameObject>(botViewPrefab).transform, UnityEngine.Object.Instantiate<GameObject>(topViewPrefab).transform);
 			this.currentState = new SState();
-			this._riskCntroller = new RiskController(UnityEngine.Object.FindObjectOfType<RiskView>());
+			this._riskController = new RiskController(UnityEngine.Object.FindObjectOfType<RiskView>());
 			// The line count starts from the slot's own credits, and the bet starts at the first
 			// BetsList entry.
 			this.currentState.currentLineCount = this._mainSlot.refs.credits.linesPlayed;
@@ -68,7 +68,7 @@ namespace SlotCore
 			this._slotView.TopView.buttonLobby.OnClick += this.CloseGame;
 			this._slotView.BotView.buttonSpin.OnClick += this.Spin;
 			this._slotView.BotView.buttonBet.OnClick += this.IncBetPerLine;
-			this._slotView.BotView.buttonMaxber.OnClick += this.setMaxBet;
+			this._slotView.BotView.buttonMaxBet.OnClick += this.setMaxBet;
 			this._slotView.BotView.buttonAutoSpin.OnClick += this.AutoSpin;
 			this._slotView.BotView.buttonRisk.OnClick += this.PlayRisk;
 			this._slotView.TopView.buttonSetting.OnClick += this.ClickSound;
@@ -77,7 +77,7 @@ namespace SlotCore
 			this._slotView.callBackBuy += this.BuyListener;
 			Slot.OnLineWinDisplayed += this.OnShowWins;
 			Slot.OnAllWinsComputed += this.OnAllWinsComputed;
-			this.InitizalizationLineButton();
+			this.InitializationLineButton();
 			this.setViewLines();
 			this.setViewBet();
 			// Puts the sound button in its off state when the user starts muted.
@@ -87,7 +87,7 @@ namespace SlotCore
 			}
 		}
 
-		private void InitizalizationLineButton()
+		private void InitializationLineButton()
 		{
 			foreach (KeyValuePair<int, SlotButton> current in this._slotView.BotView.buttonsLines)
 			{
@@ -114,7 +114,7 @@ namespace SlotCore
 			this._slotView.TopView.buttonLobby.OnClick -= this.CloseGame;
 			this._slotView.BotView.buttonSpin.OnClick -= this.Spin;
 			this._slotView.BotView.buttonBet.OnClick -= this.IncBetPerLine;
-			this._slotView.BotView.buttonMaxber.OnClick -= this.setMaxBet;
+			this._slotView.BotView.buttonMaxBet.OnClick -= this.setMaxBet;
 			this._slotView.BotView.buttonAutoSpin.OnClick -= this.AutoSpin;
 			this._slotView.BotView.buttonRisk.OnClick -= this.PlayRisk;
 			this._slotView.TopView.buttonSetting.OnClick -= this.ClickSound;
@@ -122,7 +122,7 @@ namespace SlotCore
 			Slot.OnLineWinDisplayed -= this.OnShowWins;
 			Slot.OnAllWinsComputed -= this.OnAllWinsComputed;
 			this.ClearLineButton();
-			this._riskCntroller.DestroyConntroller();
+			this._riskController.DestroyController();
 			SceneManager.LoadScene(Globals.CurrentLobby.ToString());
 		}
 
@@ -148,7 +148,7 @@ namespace SlotCore
 			// stake.
 			while (this.typeSpin == SlotController.TypeGame.AUTOSPIN)
 			{
-				if (!this.AvalaibleSpin())
+				if (!this.AvailableSpin())
 				{
 					break;
 				}
@@ -176,7 +176,7 @@ namespace SlotCore
 			yield return null;
 		}
 
-		private bool AvalaibleSpin()
+		private bool AvailableSpin()
 		{
 			// The pending win counts as funds because Spin banks it before charging. For example,
 			// balance 5 plus win 20 against 3 × 9 = 27 is refused.
@@ -229,7 +229,7 @@ namespace SlotCore
 
 		private void Spin()
 		{
-			if (this.AvalaibleSpin())
+			if (this.AvailableSpin())
 			{
 				if (this._mainSlot.spin(false))
 				{
@@ -276,7 +276,7 @@ namespace SlotCore
 			// The pending win becomes the gamble stake, and the gamble result returns through
 			// CloseRisk.
 			this._mainSlot.ResetWin();
-			this._riskCntroller.Show(this._currentWin, this.CloseRisk);
+			this._riskController.Show(this._currentWin, this.CloseRisk);
 			// The stake now belongs to the gamble, so a spin meanwhile does not bank it as well.
 			this._currentWin = 0;
 		}

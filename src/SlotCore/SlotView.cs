@@ -45,7 +45,7 @@ namespace SlotCore
 		/// Call this before anything else here; _botView and _topView stay null until then, and
 		/// OnDestroy reads _topView.
 		/// </summary>
-		public void Initizalization(Transform botView, Transform topView)
+		public void Initialization(Transform botView, Transform topView)
 		{
 			// Setting parent keeps the world position, hence the local position and scale resets
 			// below.
