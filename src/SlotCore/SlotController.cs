@@ -89,23 +89,23 @@ namespace SlotCore
 
 		private void InitializationLineButton()
 		{
-			foreach (KeyValuePair<int, SlotButton> current in this._slotView.BotView.buttonsLines)
+			foreach (KeyValuePair<int, SlotButton> pair in this._slotView.BotView.buttonsLines)
 			{
 				// The key is copied into a local so each closure captures its own line number.
-				int k = current.Key;
-				current.Value.OnClick = delegate
+				int line = pair.Key;
+				pair.Value.OnClick = delegate
 				{
-					this.IncLinesPlayed(k);
-					this._slotView.SetLine(k);
+					this.IncLinesPlayed(line);
+					this._slotView.SetLine(line);
 				};
 			}
 		}
 
 		private void ClearLineButton()
 		{
-			foreach (KeyValuePair<int, SlotButton> current in this._slotView.BotView.buttonsLines)
+			foreach (KeyValuePair<int, SlotButton> pair in this._slotView.BotView.buttonsLines)
 			{
-				current.Value.OnClick = null;
+				pair.Value.OnClick = null;
 			}
 		}
 
